@@ -64,9 +64,8 @@ public class GameManager : MonoBehaviour
         tHealth.text = upPadScore.ToString();
         tStamina.text = "Stamina: " + upPadPower.ToString() + "/" + powerMax.ToString();
         time -= Time.deltaTime;
-        // 125.7 seconds shows as 2:5, because seconds are not padded.
         int minutes = ((int)time)/60;
         int seconds = ((int)time)%60;
-        ms.text = " " + minutes.ToString() + ":" + seconds.ToString() + " ";
+        ms.text = " " + minutes.ToString() + ":" + seconds.ToString("00") + " ";
     }
 }
