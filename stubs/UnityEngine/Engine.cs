@@ -84,7 +84,12 @@ namespace UnityEngine
                     Collider2D b = colliders[j];
                     float overlapX = (a.bounds.size.x + b.bounds.size.x) / 2 - Math.Abs(a.bounds.center.x - b.bounds.center.x);
                     float overlapY = (a.bounds.size.y + b.bounds.size.y) / 2 - Math.Abs(a.bounds.center.y - b.bounds.center.y);
-                    if (overlapX <= 0 || overlapY <= 0 || !now.Add((a, b)) || touching.Contains((a, b)))
+                    if (overlapX <= 0 || overlapY <= 0)
+                    {
+                        continue;
+                    }
+                    now.Add((a, b));
+                    if (touching.Contains((a, b)))
                     {
                         continue;
                     }

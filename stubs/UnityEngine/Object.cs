@@ -19,9 +19,9 @@ namespace UnityEngine
                 {
                     foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        object value = field.GetValue(pair.Key);
                         if (!field.IsNotSerialized)
                         {
+                            object value = field.GetValue(pair.Key);
                             field.SetValue(pair.Value, value != null && copies.TryGetValue(value, out object copy) ? copy : value);
                         }
                     }
