@@ -18,12 +18,12 @@ public class BallMovement : MonoBehaviour
     void Update()
     {
         // Bounces off the screen edges that GameManager computes in world units; y is flipped
-        // after crossing, so the ball can sit slightly outside for a frame.
-        if (transform.position.y > GameManager.topRight.y)
+        // after crossing, and only while the ball still heads outward, so it comes back in.
+        if (transform.position.y > GameManager.topRight.y && direction.y > 0)
         {
             direction.y = -direction.y;
         }
-        if (transform.position.y < GameManager.bottomLeft.y)
+        if (transform.position.y < GameManager.bottomLeft.y && direction.y < 0)
         {
             direction.y = -direction.y;
         }
@@ -32,7 +32,7 @@ public class BallMovement : MonoBehaviour
         Vector2 v = direction * speed * Time.deltaTime;
         transform.Translate(v);
 
-        if (((transform.position.x < GameManager.bottomLeft.x) || (transform.position.x > GameManager.topRight.x)))
+        if (((transform.position.x < GameManager.bottomLeft.x && direction.x < 0) || (transform.position.x > GameManager.topRight.x && direction.x > 0)))
         {
             direction.x = -direction.x;
         }

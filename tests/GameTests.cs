@@ -167,6 +167,8 @@ public class GameTests
         ball.transform.position = new Vector3(9, 0, 0);
         Engine.Frames(1);
         Assert.True(movement.direction.x < 0);
+        Engine.Frames(10);
+        Assert.True(ball.transform.position.x < GameManager.topRight.x);
         UnityEngine.Object.Instantiate(Find("FireBall"), ball.transform.position, Quaternion.identity);
         Engine.Frames(1);
         Assert.Null(Find("FireBall(Clone)"));
