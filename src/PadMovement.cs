@@ -4,11 +4,11 @@ public class PadMovement : MonoBehaviour
 {
     public int speed;
     public bool isUp;
-    float weidth;
+    float width;
     // Start is called before the first frame update
     void Start()
     {
-        weidth = transform.localScale.x;
+        width = transform.localScale.x;
     }
 
     // Update is called once per frame
@@ -27,12 +27,12 @@ public class PadMovement : MonoBehaviour
 
         // Stops the move only if it heads further out, so the paddle can always come back from an
         // edge.
-        if (transform.position.x < GameManager.bottomLeft.x + weidth / 2 && z < 0)
+        if (transform.position.x < GameManager.bottomLeft.x + width / 2 && z < 0)
         {
             z = 0;
         }
 
-        if (transform.position.x > GameManager.topRight.x - weidth / 2 && z > 0)
+        if (transform.position.x > GameManager.topRight.x - width / 2 && z > 0)
         {
             z = 0;
         }

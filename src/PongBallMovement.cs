@@ -18,10 +18,10 @@ public class PongBallMovement : MonoBehaviour
     {
     }
 
-    float hitFactor(Vector2 ballPos, Vector2 paddlePos, float paddleHeight)
+    float hitFactor(Vector2 ballPos, Vector2 paddlePos, float paddleWidth)
     {
         // A ball 0.5 right of centre on a paddle 2 wide gives 0.25.
-        return (ballPos.x - paddlePos.x) / paddleHeight;
+        return (ballPos.x - paddlePos.x) / paddleWidth;
     }
 
     private void OnCollisionEnter2D(Collision2D collision)
