@@ -37,7 +37,7 @@ public class BottomArrow : MonoBehaviour
         // toggle is 0 while hidden, so there is no rotation until CheckPower arms the arrow.
         var z = Time.deltaTime * speed * toggle;
         transform.Rotate(new Vector3(0, 0, z), Space.Self);
-        // Swings the arrow between 180 and 360 degrees, which is the upward half.
+        // Swings the arrow between 0 and 180 degrees, which is the upward half.
         if ((transform.rotation.eulerAngles.z >= 180) && (transform.rotation.eulerAngles.z <= 270))
         {
             toggle = -1;

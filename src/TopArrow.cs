@@ -59,7 +59,7 @@ public class TopArrow : MonoBehaviour
     {
         var z = Time.deltaTime * speed * toggle;
         transform.Rotate(new Vector3(0, 0, z), Space.Self);
-        // Swings between 0 and 180 degrees, which is the downward half.
+        // Swings between 180 and 360 degrees, which is the downward half.
         if((transform.rotation.eulerAngles.z < 180) && (transform.rotation.eulerAngles.z >= 90)) 
         {
             toggle = 1;
